@@ -171,7 +171,7 @@ namespace Managers
 
                 m_TimeText.text = TimeFormatted;
             }
-            else if (time <= 0)
+            else if (time <= 0 && readytoGo)
             {
                 readytoGo = false;
                 failwindow();

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LevelObjectsController : MonoBehaviour
+{
+    // People spawned so far.
+    public static int mPeople;
+}

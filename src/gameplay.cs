@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class gameplay : MonoBehaviour
+{
+    // The chosen vehicle.
+    public static int count;
+}
