@@ -34,26 +34,17 @@ public class VehicleTests
 
 public class DoorTests
 {
-    static string[] DoorLines() => Host.Log.FindAll(line => line.StartsWith("Door plays")).ToArray();
-
-    [Fact]
-    public void TagWithStateSwitchesTheDoorAwayFromTheSideEntered()
+    [Theory]
+    [InlineData("Player", "Close")]
+    [InlineData("Son", "OpenOutward")]
+    public void TaggedEntryAtADoorSwitchesItWithStateAndOnlyOpensItWithout(string tag, string secondEntry)
     {
         Play.Start(4);
-        Play.Enter("DoorInSide", "Player");
-        Play.Enter("DoorInSide", "Player");
-        Play.Enter("DoorOutSide", "Player");
-        Assert.Equal(new[] { "Door plays OpenOutward", "Door plays Close", "Door plays OpenInward" }, DoorLines());
-    }
-
-    [Fact]
-    public void TagWithoutStateOnlyOpensTheDoor()
-    {
-        Play.Start(4);
-        Play.Enter("DoorInSide", "Son");
-        Play.Enter("DoorInSide", "Son");
-        Play.Enter("DoorOutSide", "Son");
-        Assert.Equal(new[] { "Door plays OpenOutward", "Door plays OpenOutward", "Door plays OpenInward" }, DoorLines());
+        Play.Enter("DoorInSide", tag);
+        Play.Enter("DoorInSide", tag);
+        Play.Enter("DoorOutSide", tag);
+        string[] lines = Host.Log.FindAll(line => line.StartsWith("Door plays")).ToArray();
+        Assert.Equal(new[] { "Door plays OpenOutward", "Door plays " + secondEntry, "Door plays OpenInward" }, lines);
     }
 }
 
