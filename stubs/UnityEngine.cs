@@ -148,7 +148,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent)
