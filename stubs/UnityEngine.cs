@@ -306,6 +306,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
     }

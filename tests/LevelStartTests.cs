@@ -76,6 +76,7 @@ public class CountdownTests
         Host.Step(0.2);
         Assert.False(Play.On("Joystick"));
         Assert.False(Play.On("TimerPanel"));
+        Assert.Equal("0:00", Play.Level.m_TimeText.text);
     }
 
     [Fact]

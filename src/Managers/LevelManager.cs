@@ -159,7 +159,7 @@ namespace Managers
             // minutes 2 and seconds 5, shown as "2:05".
             if (readytoGo && time > 0)
             {
-                time -= Time.deltaTime;
+                time = Mathf.Max(time - Time.deltaTime, 0);
                 // Convert the Time to minutes
                 // & seconds
                 int minutes = Mathf.FloorToInt(time / 60);
