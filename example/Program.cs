@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Does the engine's part: loads the level scene with the saved level from the first argument,
-/// then takes typed commands, one a line, until the end of input.
+/// Does the engine's part: loads the level scene with the saved level from the first argument and
+/// the vehicle chosen in the menu from the second, then takes typed commands, one a line, until the
+/// end of input.
 /// </summary>
 public static class Program
 {
@@ -11,6 +12,7 @@ public static class Program
     {
         LevelScene.Register();
         PlayerPrefs.SetInt("Level", args.Length > 0 ? int.Parse(args[0]) : 0);
+        gameplay.count = args.Length > 1 ? int.Parse(args[1]) : 0;
         Host.Load(LevelScene.Name);
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -62,8 +64,36 @@ public static class Program
             case "exit/3":
                 Host.Trigger(Find(words[1]), Find(words[2]), words[0] == "enter");
                 break;
+            case "where/2":
+                Where(Find(words[1]));
+                break;
+            case "pref/2":
+                Host.Show("pref " + words[1] + " " + PlayerPrefs.GetInt(words[1]));
+                break;
+            case "pref/3":
+                PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
+                break;
             default:
                 throw new ArgumentException("unknown command " + string.Join(" ", words));
         }
+    }
+
+    // One line: position, facing direction, on or off, then each component that can be turned off.
+    static void Where(GameObject target)
+    {
+        string line = target.name + " at " + target.transform.position + " facing " + target.transform.rotation * Vector3.forward
+            + (target.activeInHierarchy ? " on" : " off");
+        foreach (Component c in Host.Components(target))
+        {
+            if (c is Behaviour behaviour)
+            {
+                line += ", " + c.GetType().Name + (behaviour.enabled ? " on" : " off");
+            }
+            else if (c is Collider collider)
+            {
+                line += ", " + c.GetType().Name + (collider.enabled ? " on" : " off");
+            }
+        }
+        Host.Show(line);
     }
 }
