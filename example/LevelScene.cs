@@ -20,9 +20,15 @@ public static class LevelScene
 {
     public const string Name = "CrazyLevelScene";
 
-    public static void Register()
+    /// <summary>
+    /// Loads the scene as the menu does: with the saved level and the chosen vehicle.
+    /// </summary>
+    public static void Load(int level, int vehicle)
     {
         Host.Register(Name, 1, Build);
+        PlayerPrefs.SetInt("Level", level);
+        gameplay.count = vehicle;
+        Host.Load(Name);
     }
 
     static GameObject Make(string name, bool active = true, GameObject parent = null, Vector3 position = default(Vector3))

@@ -10,10 +10,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        LevelScene.Register();
-        PlayerPrefs.SetInt("Level", args.Length > 0 ? int.Parse(args[0]) : 0);
-        gameplay.count = args.Length > 1 ? int.Parse(args[1]) : 0;
-        Host.Load(LevelScene.Name);
+        LevelScene.Load(args.Length > 0 ? int.Parse(args[0]) : 0, args.Length > 1 ? int.Parse(args[1]) : 0);
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -22,10 +22,7 @@ static class Play
         LevelState.levelUncleared();
         LevelState.resetfailCounter();
         LevelState.makeArrowNeeded();
-        gameplay.count = vehicle;
-        LevelScene.Register();
-        PlayerPrefs.SetInt("Level", level);
-        Host.Load(LevelScene.Name);
+        LevelScene.Load(level, vehicle);
         Host.Step(seconds);
     }
 
