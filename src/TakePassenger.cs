@@ -20,7 +20,8 @@ public class TakePassenger : MonoBehaviour
         if (other.gameObject.tag == "PlayerCar")
         {
             BlackPanel.SetActive(true);
-            StartCoroutine(fadeOut());
+            // Run on the level manager: this object is turned off below, which would stop the fade.
+            Managers.LevelManager.instance.StartCoroutine(fadeOut());
             helpingMale.SetActive(false);
             if (male != null) male.SetActive(true);
             particles.SetActive(false);

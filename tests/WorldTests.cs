@@ -162,6 +162,8 @@ public class PassengerTests
         Assert.True(Play.On("Male") && Play.On("DropOff"));
         Assert.False(Play.Find("Passenger").GetComponent<BoxCollider>().enabled);
         Assert.Equal(Play.Find("DropOff").transform.position, LevelState.pointer);
+        Host.Step(2.1);
+        Assert.False(Play.On("BlackPanel"));
     }
 
     [Fact]
