@@ -34,7 +34,10 @@ public class CutsceneTests
         Assert.True(Camera.GetComponent<VehicleCamera>().enabled);
         Assert.False(Camera.GetComponent<CinemachineBrain>().enabled);
         Assert.False(Play.On("TalkPanel"));
-        Host.Step(7.2);
+        Play.Level.GetComponent<CutSceneManager>().PlayFromTimelines(0, 1);
+        Host.Step(3.1);
+        Assert.False(Camera.GetComponent<CinemachineBrain>().enabled);
+        Host.Step(4.1);
         Assert.True(Play.On("SuccessPanel"));
     }
 

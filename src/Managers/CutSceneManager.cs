@@ -56,8 +56,8 @@ namespace Managers
             if (!playableDirectors[director].gameObject.activeInHierarchy)
             {
                 playableDirectors[director].gameObject.SetActive(true);
-                playableDirectors[director].GetComponent<PlayableDirector>().enabled = true;
             }
+            playableDirectors[director].GetComponent<PlayableDirector>().enabled = true;
             playableDirectors[director].Play(timelineAsset);
             // Read after Play so duration reflects the timeline just assigned.
             totalTime = playableDirectors[director].duration;
