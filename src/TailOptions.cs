@@ -168,14 +168,16 @@ public class TailOptions : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the sync in Update. Because isChecking becomes false first, Update no longer runs its
-    /// closed branch, so the pickup button is hidden directly here.
+    /// Runs the closed branch of Update once, so the pickup collider is disabled, then stops the
+    /// sync. The buttons are swapped back, as in OpenTail.
     /// </summary>
     public void CloseTail()
     {
         m_Animator.SetBool("open",false);
+        Update();
         isChecking = false;
         CloseTailButton.SetActive(false);
+        OpenTailButton.SetActive(true);
         PickUpButton.SetActive(false);
     }
 

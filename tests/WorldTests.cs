@@ -97,13 +97,16 @@ public class TailgateTests
         Assert.False(Play.On("TailgateOpenButton"));
         Assert.True(Play.On("TailgateCloseButton"));
         Assert.True(Pickup(1, 4).enabled);
-
-        Host.Trigger(Play.Find("Tailgate"), Play.Find("Car1"), false);
-        Assert.False(Pickup(1, 4).enabled);
-        Assert.False(Play.On("TailgateCloseButton"));
         Play.Find("TailgatePickUpButton").SetActive(true);
         tail.CloseTail();
-        Assert.False(Play.On("TailgatePickUpButton"));
+        Assert.False(Pickup(1, 4).enabled);
+        Assert.True(Play.On("TailgateOpenButton"));
+        Assert.False(Play.On("TailgateCloseButton") || Play.On("TailgatePickUpButton"));
+
+        Open("Tailgate");
+        Host.Trigger(Play.Find("Tailgate"), Play.Find("Car1"), false);
+        Assert.False(Pickup(1, 4).enabled);
+        Assert.False(Play.On("TailgateCloseButton") || Play.On("TailgateOpenButton"));
     }
 
     [Fact]
