@@ -19,6 +19,10 @@ public class OutterDoubleCheck : MonoBehaviour
 
     public void SwitchOffRoom()
     {
+        if (disableRoutine != null)
+        {
+            StopCoroutine(disableRoutine);
+        }
         disableRoutine = StartCoroutine(DisableAllItems());   
     }
 

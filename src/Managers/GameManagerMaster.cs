@@ -468,7 +468,6 @@ namespace Managers
 
         public void SkipYesButton()
         {
-            PlayClickSound();
             MarkLevelCompleted();
         }
 
