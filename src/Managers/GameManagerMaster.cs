@@ -49,7 +49,7 @@ namespace Managers
         const string levelKey = "Level";
         private int levelId;
         public bool isfailed;
-        private watchvideo wtchvid;
+        private watchvideo watchVideo;
 
         [Space(10)]
         [Header("Video")]
@@ -76,7 +76,7 @@ namespace Managers
         {
 
             //Getting reference to Watchvideo Script
-            wtchvid = FindObjectOfType(typeof(watchvideo)) as watchvideo;
+            watchVideo = FindObjectOfType(typeof(watchvideo)) as watchvideo;
 
             levelup = true;
             Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -98,7 +98,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 2;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelTwo();
                 	break;
                 
@@ -108,8 +108,8 @@ namespace Managers
                 LevelState.CurrentLevel = 3;
                 // The 10 seconds count in scaled time. The start popup pauses time at 2 seconds,
                 // so the rate-us popup shows only after about 8 more seconds of resumed play.
-                StartCoroutine(ratesuss());
-                StartCoroutine(strtok());
+                StartCoroutine(RateUsWindow());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelThree();
                 	break;
                 
@@ -117,7 +117,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 4;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelFour();
                 	break;
                 
@@ -125,7 +125,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 5;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelFive();
                 	break;
                 
@@ -133,7 +133,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 6;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelSix();
                 	break;
                 
@@ -141,7 +141,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 7;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelSeven();
                 	break;
                 
@@ -149,7 +149,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 8;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelEight();
                 	break;
                 
@@ -157,7 +157,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 9;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelNine();
                 	break;
                 
@@ -165,7 +165,7 @@ namespace Managers
                 LevelState.makeArrowNeeded();
                 LevelState.levelUncleared();
                 LevelState.CurrentLevel = 10;
-                StartCoroutine(strtok());
+                StartCoroutine(StartWindow());
                 m_LevelManager.LevelTen();
                 	break;
 
@@ -193,7 +193,7 @@ namespace Managers
 			Destroy(VideoCamera);
 			GetComponent<PlayerSwitching>().cam.SetActive(true);
 
-            StartCoroutine(strtok());
+            StartCoroutine(StartWindow());
         }
 
 
@@ -220,15 +220,15 @@ namespace Managers
 
             // levelup is set true only in Start, so success is handled once per scene load even if
             // the level is cleared again. Ad placements repeat every five levels: ids 0 and 5 use
-            // Add1, 1 and 6 use Add2, and so on.
+            // Ad1, 1 and 6 use Ad2, and so on.
             switch (levelId)
             {
                 case 0:
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add1());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad1());
+                    StartCoroutine(SuccessWindow());
                                         
                     LevelState.levelUncleared();
                     levelup = false;
@@ -239,8 +239,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add2());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad2());
+                    StartCoroutine(SuccessWindow());
                  
 					
                     LevelState.levelUncleared();
@@ -252,8 +252,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add3());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad3());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -263,8 +263,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add4());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad4());
+                    StartCoroutine(SuccessWindow());
                     
                     LevelState.levelUncleared();
                     levelup = false;
@@ -275,8 +275,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add5());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad5());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -286,8 +286,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add1());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad1());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -297,8 +297,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add2());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad2());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -308,8 +308,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add3());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad3());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -319,8 +319,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add4());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad4());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -330,8 +330,8 @@ namespace Managers
 
                 if (LevelState.levelCleared() == true && levelup == true)
                 {
-                    StartCoroutine(Add5());
-                    StartCoroutine(Suceeswindow());
+                    StartCoroutine(Ad5());
+                    StartCoroutine(SuccessWindow());
                     LevelState.levelUncleared();
                     levelup = false;
                 }
@@ -345,35 +345,35 @@ namespace Managers
 
 
         /// <summary>
-        /// Each AddN waits 1.5 scaled seconds, so the interstitial shows before the success popup
+        /// Each AdN waits 1.5 scaled seconds, so the interstitial shows before the success popup
         /// pauses time at 2 seconds.
         /// </summary>
-        IEnumerator Add1()
+        IEnumerator Ad1()
         {
             yield return new WaitForSeconds(1.5f);
 			ConsoliAds.Instance.ShowInterstitial(6);
         }
 
-        IEnumerator Add2()
+        IEnumerator Ad2()
         {
             yield return new WaitForSeconds(1.5f);
  			ConsoliAds.Instance.ShowInterstitial(7);
         }
 
-        IEnumerator Add3()
+        IEnumerator Ad3()
         {
             yield return new WaitForSeconds(1.5f);
 			ConsoliAds.Instance.ShowInterstitial(8);
         }
 
-        IEnumerator Add4()
+        IEnumerator Ad4()
         {
             yield return new WaitForSeconds(1.5f);
 			ConsoliAds.Instance.ShowInterstitial(9);
         }
 
 
-        IEnumerator Add5()
+        IEnumerator Ad5()
         {
             yield return new WaitForSeconds(1.5f);
 			ConsoliAds.Instance.ShowInterstitial(10);
@@ -405,13 +405,13 @@ namespace Managers
 
         public void ShowSuccessPopUp()
         {
-            StartCoroutine(Suceeswindow());
+            StartCoroutine(SuccessWindow());
         }
 
         /// <summary>
         /// Reached from Update and from ShowSuccessPopUp. Calling both runs this twice.
         /// </summary>
-        IEnumerator Suceeswindow()
+        IEnumerator SuccessWindow()
         {  
             m_InsPanel.SetActive(false);
             yield return new WaitForSeconds(2);
@@ -424,21 +424,20 @@ namespace Managers
 
         public void ShowStartPopUp()
         {
-            StartCoroutine(strtok());
+            StartCoroutine(StartWindow());
         }
 
         /// <summary>
         /// Waits 2 scaled seconds, so it stalls if time is already 0 when started.
         /// </summary>
-        IEnumerator strtok()
+        IEnumerator StartWindow()
         {
-            float waittime = 2;
-            yield return new WaitForSeconds(waittime);
+            yield return new WaitForSeconds(2);
             start.SetActive(true);
             Time.timeScale = 0;
         }
 
-        IEnumerator ratesuss()
+        IEnumerator RateUsWindow()
         {
             yield return new WaitForSeconds(10);
             rateus.SetActive(true);
