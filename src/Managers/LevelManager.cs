@@ -412,9 +412,8 @@ namespace Managers
             m_Player.transform.position = m_l10PlayerPosition.transform.position;
             m_Player.transform.SetPositionAndRotation(m_l10PlayerPosition.transform.GetChild(0).transform.position, m_l10PlayerPosition.transform.GetChild(0).transform.rotation);
             lbehaviours.m_Mother.transform.SetPositionAndRotation(m_l10PlayerPosition.transform.GetChild(1).transform.position, m_l10PlayerPosition.transform.GetChild(1).transform.rotation);
-            // PLAYER is 10, so this reads child 1 of the level ten specifics, the target the
-            // mother walks toward.
-            lbehaviours.m_Mother.GetComponent<HumanAIMovement>().setDestination(LevelUtility.levelSpecificChild(PLAYER, 1).transform);
+            // Child 1 of the level ten specifics is the target the mother walks toward.
+            lbehaviours.m_Mother.GetComponent<HumanAIMovement>().setDestination(LevelUtility.levelSpecificChild(10, 1).transform);
             lbehaviours.m_Son.transform.SetPositionAndRotation(m_l10PlayerPosition.transform.GetChild(2).transform.position, m_l10PlayerPosition.transform.GetChild(2).transform.rotation);
             action.SitDown(lbehaviours.m_Son, 2);
             lbehaviours.m_Baby.transform.SetPositionAndRotation(m_l10PlayerPosition.transform.GetChild(3).transform.position, m_l10PlayerPosition.transform.GetChild(3).transform.rotation);
