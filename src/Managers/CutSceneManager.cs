@@ -17,7 +17,7 @@ namespace Managers
         public List<TimelineAsset> timelines;
         public GameObject cam;
         public GameObject m_TalkPanel;
-        double curntTime, totalTime;
+        double currentTime, totalTime;
         int directorindex;
         bool checkingTime;
 
@@ -25,9 +25,9 @@ namespace Managers
         {
             if (checkingTime)
             {
-                curntTime = playableDirectors[directorindex].time;
+                currentTime = playableDirectors[directorindex].time;
                 // Ends one second early, so a 10-second timeline hands back control at 9 seconds.
-                if (curntTime >= totalTime - 1d)
+                if (currentTime >= totalTime - 1d)
                 {
                     AfterCutScene();
                     // Cleared after AfterCutScene so the hand-back runs once per play.
@@ -57,11 +57,11 @@ namespace Managers
             {
                 playableDirectors[director].gameObject.SetActive(true);
             }
-            playableDirectors[director].GetComponent<PlayableDirector>().enabled = true;
+            playableDirectors[director].enabled = true;
             playableDirectors[director].Play(timelineAsset);
             // Read after Play so duration reflects the timeline just assigned.
             totalTime = playableDirectors[director].duration;
-            curntTime = playableDirectors[director].time;
+            currentTime = playableDirectors[director].time;
             checkingTime = true;
             
         }
